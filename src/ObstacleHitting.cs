@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class ObstacleHitting : MonoBehaviour {
+    // Start is called before the first frame update
+    GameObject player;
+    void Start() {
+        
+    }
+
+    /// <summary>
+    /// Runs for any collider leaving the trigger; the lookup needs the exact tag "player".
+    /// </summary>
+    private void OnTriggerExit(Collider other) {
+        player = GameObject.FindGameObjectWithTag("player");
+    }
+}
