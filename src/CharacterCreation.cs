@@ -84,6 +84,7 @@ public class CharacterCreation : MonoBehaviour
         // Only character1 is looked up here; the other characterN fields stay null until Back or
         // Next reaches that index, and Update only touches the one matching characterAnimation.
         character1 = GameObject.FindGameObjectWithTag("character1");
+        player = GameObject.FindGameObjectWithTag("Player");
         characterNameText.text = "Howdy";
 
         // Index 0 needs no purchase, so the buy button is hidden when the screen opens on it.
@@ -454,7 +455,7 @@ public class CharacterCreation : MonoBehaviour
 
     /// <summary>
     /// Charges 500 coins to unlock the current character. A balance below 500 opens the buy-coins
-    /// prompt instead. A balance of exactly 500 matches neither check, so nothing happens.
+    /// prompt instead.
     /// </summary>
     public void Buy()
     {
@@ -465,7 +466,7 @@ public class CharacterCreation : MonoBehaviour
 
         // Each branch saves the unlock flag, then the reduced balance, then reads the balance back
         // so the in-memory value matches what was stored.
-        if(existingCoins > 500 && selectionIndex == 1)
+        if(existingCoins >= 500 && selectionIndex == 1)
         {
             PlayerPrefs.SetInt (SharedPreferences.player2, 1);
             existingCoins = existingCoins - 500;
@@ -473,7 +474,7 @@ public class CharacterCreation : MonoBehaviour
             existingCoins = PlayerPrefs.GetInt (SharedPreferences.existingCoins);
             buy.SetActive(false);
         }
-        else if(existingCoins > 500 && selectionIndex == 2)
+        else if(existingCoins >= 500 && selectionIndex == 2)
         {
             PlayerPrefs.SetInt (SharedPreferences.player3, 1);
             existingCoins = existingCoins - 500;
@@ -481,7 +482,7 @@ public class CharacterCreation : MonoBehaviour
             existingCoins = PlayerPrefs.GetInt (SharedPreferences.existingCoins);
             buy.SetActive(false);
         }
-        else if(existingCoins > 500 && selectionIndex == 3)
+        else if(existingCoins >= 500 && selectionIndex == 3)
         {
             PlayerPrefs.SetInt (SharedPreferences.player4, 1);
             existingCoins = existingCoins - 500;
@@ -489,7 +490,7 @@ public class CharacterCreation : MonoBehaviour
             existingCoins = PlayerPrefs.GetInt (SharedPreferences.existingCoins);
             buy.SetActive(false);
         }
-        else if(existingCoins > 500 && selectionIndex == 4)
+        else if(existingCoins >= 500 && selectionIndex == 4)
         {
             PlayerPrefs.SetInt (SharedPreferences.player5, 1);
             existingCoins = existingCoins - 500;
@@ -497,7 +498,7 @@ public class CharacterCreation : MonoBehaviour
             existingCoins = PlayerPrefs.GetInt (SharedPreferences.existingCoins);
             buy.SetActive(false);
         }
-        else if(existingCoins > 500 && selectionIndex == 5)
+        else if(existingCoins >= 500 && selectionIndex == 5)
         {
             PlayerPrefs.SetInt (SharedPreferences.player6, 1);
             existingCoins = existingCoins - 500;
@@ -505,7 +506,7 @@ public class CharacterCreation : MonoBehaviour
             existingCoins = PlayerPrefs.GetInt (SharedPreferences.existingCoins);
             buy.SetActive(false);
         }
-        else if(existingCoins > 500 && selectionIndex == 6)
+        else if(existingCoins >= 500 && selectionIndex == 6)
         {
             PlayerPrefs.SetInt (SharedPreferences.player7, 1);
             existingCoins = existingCoins - 500;
@@ -513,7 +514,7 @@ public class CharacterCreation : MonoBehaviour
             existingCoins = PlayerPrefs.GetInt (SharedPreferences.existingCoins);
             buy.SetActive(false);
         }
-        else if(existingCoins > 500 && selectionIndex == 7)
+        else if(existingCoins >= 500 && selectionIndex == 7)
         {
             PlayerPrefs.SetInt (SharedPreferences.player8, 1);
             existingCoins = existingCoins - 500;
@@ -521,7 +522,7 @@ public class CharacterCreation : MonoBehaviour
             existingCoins = PlayerPrefs.GetInt (SharedPreferences.existingCoins);
             buy.SetActive(false);
         }
-        else if(existingCoins > 500 && selectionIndex == 8)
+        else if(existingCoins >= 500 && selectionIndex == 8)
         {
             PlayerPrefs.SetInt (SharedPreferences.player9, 1);
             existingCoins = existingCoins - 500;
@@ -529,7 +530,7 @@ public class CharacterCreation : MonoBehaviour
             existingCoins = PlayerPrefs.GetInt (SharedPreferences.existingCoins);
             buy.SetActive(false);
         }
-        else if(existingCoins > 500 && selectionIndex == 9)
+        else if(existingCoins >= 500 && selectionIndex == 9)
         {
             PlayerPrefs.SetInt (SharedPreferences.player10, 1);
             existingCoins = existingCoins - 500;
@@ -537,7 +538,7 @@ public class CharacterCreation : MonoBehaviour
             existingCoins = PlayerPrefs.GetInt (SharedPreferences.existingCoins);
             buy.SetActive(false);
         }
-        else if(existingCoins > 500 && selectionIndex == 10)
+        else if(existingCoins >= 500 && selectionIndex == 10)
         {
             PlayerPrefs.SetInt (SharedPreferences.player11, 1);
             existingCoins = existingCoins - 500;
@@ -545,7 +546,7 @@ public class CharacterCreation : MonoBehaviour
             existingCoins = PlayerPrefs.GetInt (SharedPreferences.existingCoins);
             buy.SetActive(false);
         }
-        else if(existingCoins > 500 && selectionIndex == 11)
+        else if(existingCoins >= 500 && selectionIndex == 11)
         {
             PlayerPrefs.SetInt (SharedPreferences.player12, 1);
             existingCoins = existingCoins - 500;
@@ -616,8 +617,7 @@ public class CharacterCreation : MonoBehaviour
             mainMenuCharacters[11].SetActive(false);
 
             // The old player is hidden and untagged before the replacement is tagged "Player", so
-            // a lookup by the Player tag does not return the old object. The player field is never
-            // assigned before this point, so it must already hold an object when this runs.
+            // a lookup by the Player tag does not return the old object.
             player.SetActive(false);
             player.tag = "Untagged";
 

@@ -22,10 +22,10 @@ public class GameModes : MonoBehaviour
     }
     public void Default()
     {
-
+        cam.GetComponent<OldFilmEffect>().enabled = false;
     }
     public void OldMovie()
     {
-
+        cam.GetComponent<OldFilmEffect>().enabled = true;
     }
 }

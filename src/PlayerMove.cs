@@ -48,12 +48,13 @@ public class PlayerMove : MonoBehaviour
     {
         if(vibrationCheck == 1)
         {
-            vibrationCheck = 1;
+            vibrationCheck = 0;
         }
         else if(vibrationCheck == 0)
         {
-            vibrationCheck = 0;
+            vibrationCheck = 1;
         }
+        PlayerPrefs.SetInt(SharedPreferences.vibrationCheck, vibrationCheck);
     }
 
     public void gameOverMenuWait()

@@ -27,9 +27,9 @@ public class SpawnObstacles : MonoBehaviour
 
     public bool allowSpawningObstacles;
 
-    void update()
+    void Update()
     {
-        
+        ObstacleSpawner();
     }
     // Use this for initialization
     void Start()
@@ -267,11 +267,11 @@ public class SpawnObstacles : MonoBehaviour
         if (allowSpawningObstacles)
         {
             float playerPosition = player.transform.position.z;
-            //Time.time - на тот момент времени, когда запускается игра, так как она запущена изначально
-            timeElapsed = timeElapsed + Time.time;
+            timeElapsed = timeElapsed + Time.deltaTime;
 
             if (timeElapsed > spawnInterval)
             {
+                timeElapsed = 0;
                 //select obstacle tracks(from 1 to 3)
                 float selectLane = Random.Range(1, 4);
                 ////////ONE LANE////////

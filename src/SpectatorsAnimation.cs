@@ -22,7 +22,7 @@ public class SpectatorsAnimation : MonoBehaviour {
             i = 2;
             yield return new WaitForSeconds(10);
             i = 3;
-
+            yield return new WaitForSeconds(10);
         }
 }
 private void Update()
