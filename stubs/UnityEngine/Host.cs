@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's player loop (a host program, not rebuilt here). Host is the
 // host-side part: the example and the tests build a scene, load it, step frames, press keys and
-// OnGUI buttons, and read the log. A frame: Time advances 1/60 s; contacts, Start, Update,
+// OnGUI buttons, and read the log. A frame: Time advances 1/60 s; Start, contacts, Update,
 // coroutines and Invokes, LateUpdate, OnGUI, then the destroys.
 using System;
 using System.Collections;
@@ -138,13 +138,14 @@ namespace UnityEngine
             nextFrame.Clear();
             foreach (Action action in actions)
                 action();
-            Contacts();
+            // Start comes before the physics step, as in Unity's player loop.
             foreach (MonoBehaviour mb in scripts.ToArray())
                 if (!mb.started && Ready(mb))
                 {
                     mb.started = true;
                     Call(mb, "Start", null, false);
                 }
+            Contacts();
             Broadcast("Update");
             foreach (Coroutine co in coroutines.ToArray())
                 if (!co.done && !co.owner.destroyed && Time.frame >= co.resumeFrame && Time.now + 1e-6 >= co.resumeTime)
