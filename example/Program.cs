@@ -99,9 +99,22 @@ public static class Program
         if (player != null)
             Console.WriteLine("player " + player.name + " at " + player.transform.position + ", playing " + player.GetComponent<Animator>().currentState
                 + (player.GetComponent<PlayerMove>().enabled ? ", running" : ", standing"));
+        GameObject shown = Host.Find("Characters").transform.Cast<Transform>().First(t => t.gameObject.activeSelf).gameObject;
+        Console.WriteLine("selection: " + Host.Find("CharacterName").GetComponent<Text>().text + ", " + Pose(shown)
+            + (Host.Find("BuyButton").activeSelf ? ", buy button" : "") + (Host.Find("BuyCoinsPrompt").activeSelf ? ", buy-coins prompt" : ""));
+        string[] scenery = { "Spectator", "Kid", "WranglerBrown", "FarmerAndWheel", "PoliceCar", "Smoker", "Smoke", "Egg", "Main Camera" };
+        GameObject menuCharacter = Enumerable.Range(1, 12).Select(i => Host.Find("MenuCharacter" + i)).First(go => go.activeSelf);
+        Console.WriteLine("scene: " + Pose(menuCharacter) + ", " + string.Join(", ", scenery.Select(name => Pose(Host.Find(name)))));
         SoundManager sound = GameObject.FindGameObjectWithTag("SoundManager").GetComponent<SoundManager>();
         Console.WriteLine("music: " + Music(sound.mainAudioSource) + ", " + Music(sound.secondaryAudioSource));
         Console.WriteLine("coins " + PlayerPrefs.GetInt(SharedPreferences.existingCoins, 0) + ", high score " + PlayerPrefs.GetInt(SharedPreferences.highScore, 0));
+    }
+
+    static string Pose(GameObject go)
+    {
+        Animator animator = go.GetComponent<Animator>();
+        string pose = go.activeInHierarchy ? (animator != null ? animator.currentState + " " : "") + "at " + go.transform.position : "hidden";
+        return go.name + " " + pose;
     }
 
     static string Music(AudioSource source)

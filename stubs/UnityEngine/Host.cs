@@ -90,9 +90,10 @@ namespace UnityEngine
                         Wake(c);
         }
 
+        /// <summary>The named scene object, an active one first, else an inactive one.</summary>
         public static GameObject Find(string name)
         {
-            return objects.Find(go => go.name == name);
+            return objects.Find(go => go.name == name && go.activeInHierarchy) ?? objects.Find(go => go.name == name);
         }
 
         public static void Press(KeyCode key)
