@@ -97,8 +97,7 @@ public static class Program
             Console.WriteLine("  label: " + GUI.lastLabel);
         GameObject player = GameObject.FindGameObjectWithTag("Player");
         if (player != null)
-            Console.WriteLine("player " + player.name + " at " + player.transform.position + ", playing " + player.GetComponent<Animator>().currentState
-                + (player.GetComponent<PlayerMove>().enabled ? ", running" : ", standing"));
+            Console.WriteLine("player " + Pose(player) + (player.GetComponent<PlayerMove>().enabled ? ", running" : ", standing"));
         GameObject shown = Host.Find("Characters").transform.Cast<Transform>().First(t => t.gameObject.activeSelf).gameObject;
         Console.WriteLine("selection: " + Host.Find("CharacterName").GetComponent<Text>().text + ", " + Pose(shown)
             + (Host.Find("BuyButton").activeSelf ? ", buy button" : "") + (Host.Find("BuyCoinsPrompt").activeSelf ? ", buy-coins prompt" : ""));

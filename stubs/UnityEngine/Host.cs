@@ -312,19 +312,19 @@ namespace UnityEngine
         /// <summary>Enabled boxes on active objects; a pair that starts to overlap sends Enter to both, a trigger pair that parts sends Exit.</summary>
         static void Contacts()
         {
-            BoxCollider[] boxes = colliders.Where(b => b.enabled && !b.destroyed && Live(b.gameObject) && b.gameObject.activeInHierarchy)
-                .OrderBy(b => b.Min.z).ToArray();
+            // Each box's bounds once a frame, sorted along z for a sweep.
+            var boxes = colliders.Where(Touchable).Select(b => new { box = b, min = b.Min, max = b.Max }).OrderBy(b => b.min.z).ToArray();
             var now = new Dictionary<long, BoxCollider[]>();
             for (int i = 0; i < boxes.Length; i++)
             {
-                Vector3 aMin = boxes[i].Min, aMax = boxes[i].Max;
-                for (int j = i + 1; j < boxes.Length && boxes[j].Min.z < aMax.z; j++)
+                Vector3 aMin = boxes[i].min, aMax = boxes[i].max;
+                for (int j = i + 1; j < boxes.Length && boxes[j].min.z < aMax.z; j++)
                 {
-                    Vector3 bMin = boxes[j].Min, bMax = boxes[j].Max;
+                    Vector3 bMin = boxes[j].min, bMax = boxes[j].max;
                     if (aMin.x < bMax.x && bMin.x < aMax.x && aMin.y < bMax.y && bMin.y < aMax.y)
                     {
-                        BoxCollider a = boxes[i].id < boxes[j].id ? boxes[i] : boxes[j];
-                        BoxCollider b = a == boxes[i] ? boxes[j] : boxes[i];
+                        BoxCollider a = boxes[i].box.id < boxes[j].box.id ? boxes[i].box : boxes[j].box;
+                        BoxCollider b = a == boxes[i].box ? boxes[j].box : boxes[i].box;
                         now[((long)a.id << 32) | (uint)b.id] = new[] { a, b };
                     }
                 }
@@ -336,17 +336,30 @@ namespace UnityEngine
                     Touch(pair.Value[0], pair.Value[1], pair.Value[0].isTrigger || pair.Value[1].isTrigger ? "OnTriggerEnter" : "OnCollisionEnter");
             foreach (var pair in before)
                 if (!now.ContainsKey(pair.Key) && (pair.Value[0].isTrigger || pair.Value[1].isTrigger)
-                    && pair.Value.All(b => b.enabled && !b.destroyed && b.gameObject.activeInHierarchy))
+                    && pair.Value.All(Touchable))
                     Touch(pair.Value[0], pair.Value[1], "OnTriggerExit");
+        }
+
+        static bool Touchable(BoxCollider b)
+        {
+            return b.enabled && !b.destroyed && Live(b.gameObject) && b.gameObject.activeInHierarchy;
         }
 
         // Contact messages reach disabled scripts too, as in Unity.
         static void Touch(BoxCollider a, BoxCollider b, string message)
         {
-            foreach (BoxCollider[] side in new[] { new[] { a, b }, new[] { b, a } })
-                foreach (Component c in side[0].gameObject.components.ToArray())
-                    if (c is MonoBehaviour && !c.destroyed)
-                        Call(c, message, message == "OnCollisionEnter" ? new Collision(side[1]) : (object)side[1], true);
+            Send(a.gameObject, message, message == "OnCollisionEnter" ? new Collision(b) : (object)b, true);
+            Send(b.gameObject, message, message == "OnCollisionEnter" ? new Collision(a) : (object)a, true);
+        }
+
+        /// <summary>Calls the message on every script of the object; false when none has it.</summary>
+        internal static bool Send(GameObject go, string message, object arg, bool hasArg)
+        {
+            bool received = false;
+            foreach (Component c in go.components.ToArray())
+                if (c is MonoBehaviour && !c.destroyed)
+                    received |= Call(c, message, arg, hasArg);
+            return received;
         }
 
         static void DestroyQueued()
@@ -372,8 +385,6 @@ namespace UnityEngine
             }
             scripts.RemoveAll(mb => mb.destroyed);
             colliders.RemoveAll(b => b.destroyed);
-            coroutines.RemoveAll(co => co.owner.destroyed);
-            invokes.RemoveAll(inv => inv.owner.destroyed);
         }
 
         static void Remove(GameObject go)

@@ -168,11 +168,7 @@ namespace UnityEngine
         /// <summary>Calls the named method, of any access, on every script of this object.</summary>
         public void SendMessage(string methodName, object value)
         {
-            bool received = false;
-            foreach (Component c in components.ToArray())
-                if (c is MonoBehaviour && !c.destroyed)
-                    received |= Host.Call(c, methodName, value, value != null);
-            if (!received)
+            if (!Host.Send(this, methodName, value, value != null))
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name + "!");
         }
     }
@@ -216,9 +212,7 @@ namespace UnityEngine
                 if (Host.Live(gameObject) && gameObject.activeInHierarchy && this is MonoBehaviour mb)
                 {
                     if (value)
-                    {
                         Host.Wake(mb);
-                    }
                     else
                         Host.Call(mb, "OnDisable", null, false);
                 }
