@@ -1,10 +1,15 @@
 // The game's one scene, laid out in code as the editor would have saved it: every object, tag,
 // component and inspector value the scripts use, prefabs kept out of the scene, blank art.
+using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 
 public static class GameScene
 {
+    /// <summary>The main menu panel's buttons, by name: their onClick lists as the editor wires them.</summary>
+    public static Dictionary<string, Action> Menu;
+
     static readonly string[] CharacterNames = { "Howdy", "Oii", "Heeha", "Sheesha", "Cowboy", "Cowgirl", "Clown", "Dancer", "Hero", "Villan", "King", "Queen" };
 
     static GameObject Make(string name, string tag = "Untagged", GameObject parent = null, float x = 0, float y = 0, float z = 0)
@@ -68,7 +73,10 @@ public static class GameScene
         return go;
     }
 
-    /// <summary>Lays the scene; Host.Load then wakes it. The splash shows over the main menu.</summary>
+    /// <summary>
+    /// Lays the scene; Host.Load then wakes it. The splash shows over the main menu, in the state
+    /// that PauseMenu.pMainMenu leaves: PauseMenu, GameView, SpawnObstacles and smooth_follow off.
+    /// </summary>
     public static void Build()
     {
         // UI panels.
@@ -177,7 +185,7 @@ public static class GameScene
         obstacleDestroyer.AddComponent<ObstaclesDestroyer>();
         GameObject cam = Make("Main Camera", "MainCamera", null, 0.8f, 5, -10);
         cam.AddComponent<Camera>();
-        cam.AddComponent<smooth_follow>();
+        smooth_follow follow = Off(cam.AddComponent<smooth_follow>());
         Off(cam.AddComponent<OldFilmEffect>());
 
         // Menu scenery.
@@ -243,14 +251,16 @@ public static class GameScene
         score.scoreText = Label("ScoreText", gameView);
         score.coinsText = Label("CoinsText", gameView);
         score.keysText = Label("KeysText", gameView);
-        gameManager.AddComponent<GeneratorScript>().patches = new[] { patch };
-        SpawnObstacles spawner = gameManager.AddComponent<SpawnObstacles>();
+        GeneratorScript generator = gameManager.AddComponent<GeneratorScript>();
+        generator.patches = new[] { patch };
+        SpawnObstacles spawner = Off(gameManager.AddComponent<SpawnObstacles>());
         spawner.player = player;
         spawner.key = key;
         spawner.Coins = new[] { coin };
         spawner.Obstacles = new[] { obstacle, container, pillar, horse };
         spawner.spawnDistance = 50;
-        PauseMenu pause = gameManager.AddComponent<PauseMenu>();
+        PauseMenu pause = Off(gameManager.AddComponent<PauseMenu>());
+        pause.GS = generator;
         pause.characterStartPosition = characterMark;
         pause.gameManager = gameManager;
         pause.gameOverMenu = gameOverMenu;
@@ -263,12 +273,13 @@ public static class GameScene
         pause.counter = counter;
         pause.mainMenuCharacterPosition = characterMark;
         pause.mainMenuCameraPosition = cameraMark;
-        GameView view = gameManager.AddComponent<GameView>();
+        GameView view = Off(gameManager.AddComponent<GameView>());
         view.pauseMenu = pauseMenu;
         view.gameView = gameView;
         view.counter = counter;
         view.score = score;
         MainMenu mainMenu = gameManager.AddComponent<MainMenu>();
+        mainMenu.charactersMarker = startMarker.transform;
         mainMenu.leftPolice = leftPolice;
         mainMenu.farmerAndWheelBarrow = farmerScript;
         mainMenu.gameOverMenu = gameOverMenu;
@@ -305,5 +316,34 @@ public static class GameScene
         creation.mainMenu = mainMenuPanel;
         creation.mainMenuScript = mainMenu;
         creation.characterSelection = selection;
+
+        Menu = new Dictionary<string, Action>
+        {
+            ["Play"] = () =>
+            {
+                mainMenuPanel.SetActive(false);
+                pause.enabled = true;
+                view.enabled = true;
+                follow.enabled = true;
+                pause.Restart();
+            },
+            ["Characters"] = () =>
+            {
+                mainMenuPanel.SetActive(false);
+                selection.SetActive(true);
+                mainMenu.shouldRotateCameraTowardsCharacters = true;
+                creation.shouldRotateCameraTowardsMainMenu = false;
+            },
+            ["Store"] = () =>
+            {
+                mainMenuPanel.SetActive(false);
+                store.SetActive(true);
+            },
+            ["GameModes"] = () =>
+            {
+                mainMenuPanel.SetActive(false);
+                gameModes.SetActive(true);
+            }
+        };
     }
 }

@@ -1,5 +1,6 @@
 // The start: plays the engine's part. It builds the game's one scene, opens at the splash over the
 // main menu, then reads commands, one a line, from the keyboard or a piped file, and runs frames.
+// PlayerPrefs are kept in PlayerPrefs.txt in the working folder between starts, as on a device.
 using System;
 using System.Globalization;
 using System.Linq;
@@ -8,11 +9,14 @@ using UnityEngine.UI;
 
 public static class Program
 {
-    const string Help = "commands: wait S | press KEY | hold KEY | release KEY | click OBJECT METHOD [ARG] | gui CAPTION | show   (# starts a comment)";
+    const string Help = "commands: wait S | press KEY | hold KEY | release KEY | menu Play|Characters|Store|GameModes | click OBJECT METHOD [ARG] | gui CAPTION | show   (# starts a comment)";
+
+    const string PrefsFile = "PlayerPrefs.txt";
 
     public static void Main()
     {
         Host.Reset();
+        PlayerPrefs.Load(PrefsFile);
         GameScene.Build();
         Host.Load();
         Console.WriteLine(Help);
@@ -25,6 +29,7 @@ public static class Program
                 Run(words);
             Host.Flush();
         }
+        PlayerPrefs.Save(PrefsFile);
     }
 
     static void Run(string[] words)
@@ -44,6 +49,9 @@ public static class Program
                 break;
             case "release":
                 Host.Release(Key(rest));
+                break;
+            case "menu" when GameScene.Menu.ContainsKey(rest):
+                GameScene.Menu[rest]();
                 break;
             case "click":
                 Click(words);
@@ -103,7 +111,8 @@ public static class Program
             + (Host.Find("BuyButton").activeSelf ? ", buy button" : "") + (Host.Find("BuyCoinsPrompt").activeSelf ? ", buy-coins prompt" : ""));
         string[] scenery = { "Spectator", "Kid", "WranglerBrown", "FarmerAndWheel", "PoliceCar", "Smoker", "Smoke", "Egg", "Main Camera" };
         GameObject menuCharacter = Enumerable.Range(1, 12).Select(i => Host.Find("MenuCharacter" + i)).First(go => go.activeSelf);
-        Console.WriteLine("scene: " + Pose(menuCharacter) + ", " + string.Join(", ", scenery.Select(name => Pose(Host.Find(name)))));
+        Console.WriteLine("scene: " + Pose(menuCharacter) + ", " + string.Join(", ", scenery.Select(name => Pose(Host.Find(name))))
+            + (Camera.main.GetComponent<OldFilmEffect>().enabled ? ", old film on" : ", old film off"));
         SoundManager sound = GameObject.FindGameObjectWithTag("SoundManager").GetComponent<SoundManager>();
         Console.WriteLine("music: " + Music(sound.mainAudioSource) + ", " + Music(sound.secondaryAudioSource));
         Console.WriteLine("coins " + PlayerPrefs.GetInt(SharedPreferences.existingCoins, 0) + ", high score " + PlayerPrefs.GetInt(SharedPreferences.highScore, 0));

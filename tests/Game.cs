@@ -48,12 +48,18 @@ namespace Tests
             return go.GetComponent<Animator>().currentState;
         }
 
-        /// <summary>Restart starts a run; waves are held off unless asked for.</summary>
+        /// <summary>A main menu button, as the scene wires it.</summary>
+        public static void Menu(string button)
+        {
+            GameScene.Menu[button]();
+        }
+
+        /// <summary>Play starts a run; waves are held off unless asked for.</summary>
         public static void StartRun(bool waves = false)
         {
             if (!waves)
                 Get<SpawnObstacles>("gamemanager").spawnInterval = 1000;
-            Click("gamemanager", "Restart");
+            Menu("Play");
             Host.Run(0.6f);
         }
 

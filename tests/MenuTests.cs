@@ -96,9 +96,13 @@ namespace Tests
         {
             Open();
             PlayerPrefs.SetInt(SharedPreferences.existingCoins, 500);
-            Host.Find("MainMenu").SetActive(false);
-            Host.Find("CharacterSelection").SetActive(true);
             Host.Run(0.1f);
+            Menu("Characters");
+            Assert.False(Shown("MainMenu"));
+            Assert.True(Shown("CharacterSelection"));
+            Transform cam = Host.Find("Main Camera").transform;
+            Host.Run(1f);
+            Assert.Equal(new Vector3(15, 3, -5), cam.position);
             Click("Characters", "Next");
             Host.Step();
             Assert.Equal("Oii", Get<Text>("CharacterName").text);
@@ -120,6 +124,7 @@ namespace Tests
             Assert.False(Shown("MainMenu"));
             Host.Run(0.2f);
             Assert.True(Shown("MainMenu"));
+            Assert.Equal(new Vector3(0.8f, 5, -10), cam.position);
 
             Click("Characters", "select", 3);
             Assert.Equal(3, PlayerPrefs.GetInt(SharedPreferences.characterID));
@@ -170,8 +175,7 @@ namespace Tests
             Click("Characters", "BackToCharacterSelection");
             Assert.False(Shown("Store"));
             Assert.True(Shown("CharacterSelection"));
-            Host.Find("Store").SetActive(true);
-            Host.Find("MainMenu").SetActive(false);
+            Menu("Store");
             Click("Store", "MainMenu");
             Assert.False(Shown("Store"));
             Assert.True(Shown("MainMenu"));
@@ -188,8 +192,8 @@ namespace Tests
             Assert.True(effect.enabled);
             Click("GameModes", "Default");
             Assert.False(effect.enabled);
-            Host.Find("GameModes").SetActive(true);
-            Host.Find("MainMenu").SetActive(false);
+            Menu("GameModes");
+            Assert.True(Shown("GameModes"));
             Click("GameModes", "MainMenu");
             Assert.False(Shown("GameModes"));
             Assert.True(Shown("MainMenu"));

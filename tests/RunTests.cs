@@ -30,6 +30,7 @@ namespace Tests
             Click("Player", "VibrationOnOff");
             Assert.Equal(1, PlayerPrefs.GetInt(SharedPreferences.vibrationCheck));
             StartRun();
+            Click("gamemanager", "DestroyCoins");
             GameObject runner = Player;
             Assert.True(runner.GetComponent<PlayerMove>().enabled);
             float z = runner.transform.position.z;
@@ -143,7 +144,7 @@ namespace Tests
         {
             Open();
             Host.Run(0.1f);
-            Assert.Equal(60, GameObject.FindGameObjectsWithTag("coins").Length);
+            Assert.Empty(GameObject.FindGameObjectsWithTag("coins"));
             Assert.Equal(new[] { 0f, 100f, 200f, 300f, 400f }, GameObject.FindGameObjectsWithTag("patch").Select(p => p.transform.position.z));
 
             // A key trigger turns a coin into a key further on.
@@ -159,6 +160,8 @@ namespace Tests
 
             StartRun(waves: true);
             Assert.Equal(5, GameObject.FindGameObjectsWithTag("patch").Length);
+            Assert.Equal(30, GameObject.FindGameObjectsWithTag("coins").Count(c => c.transform.position.z <= 50));
+            Click("gamemanager", "DestroyCoins");
             Host.Run(2.3f);
             Assert.Equal(0, Ahead(40));
             Host.Run(0.2f);
@@ -229,6 +232,32 @@ namespace Tests
             Assert.InRange(Host.Find("PoliceCar").transform.position.z, 10f, 11f);
             Assert.Equal(500f, GameObject.FindGameObjectsWithTag("patch").Min(p => p.transform.position.z));
             Assert.Contains(Host.Log.Skip(logged), line => line.EndsWith("visible=False"));
+            NoErrors();
+        }
+
+        [Fact]
+        public void PlayRunsTheChosenCharacterAgainAfterTheMenu()
+        {
+            Open();
+            Host.Run(0.1f);
+            Menu("Characters");
+            Click("Characters", "MainMenu");
+            Host.Run(1.4f);
+            StartRun();
+            for (int run = 0; run < 2; run++)
+            {
+                Assert.Equal("Player1(Clone)", Player.name);
+                Assert.False(Shown("MainMenu"));
+                Host.Run(1f);
+                Assert.True(Player.transform.position.z > 20);
+                Assert.Equal(Player.transform.position.z - 10, Host.Find("Main Camera").transform.position.z, 1);
+                Host.Press(KeyCode.Escape);
+                Host.Step();
+                Assert.True(Shown("PauseMenu"));
+                Click("gamemanager", "pMainMenu");
+                Host.Run(0.1f);
+                StartRun();
+            }
             NoErrors();
         }
 

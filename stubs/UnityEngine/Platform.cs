@@ -1,8 +1,11 @@
 // Stand-in for the Unity engine's platform services (a host program, not rebuilt here): time,
-// input from the host, in-memory PlayerPrefs, the log, OnGUI, device settings, and Social as a
-// sign-in stand-in (no game service: the local user signs in and scores are kept here).
+// input from the host, PlayerPrefs in memory (the host may load and save them in a file), the log,
+// OnGUI, device settings, and Social as a sign-in stand-in (no game service: the local user signs
+// in and scores are kept here).
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -109,6 +112,20 @@ namespace UnityEngine
         public static void DeleteAll()
         {
             s_Values.Clear();
+        }
+
+        /// <summary>Host side: adds the prefs a file keeps, "key, int or string, value" tab-separated a line, if it exists.</summary>
+        public static void Load(string path)
+        {
+            if (File.Exists(path))
+                foreach (string[] entry in File.ReadAllLines(path).Select(line => line.Split('\t')))
+                    s_Values[entry[0]] = entry[1] == "int" ? int.Parse(entry[2]) : (object)entry[2];
+        }
+
+        /// <summary>Host side: writes every pref to the file, as Load reads it.</summary>
+        public static void Save(string path)
+        {
+            File.WriteAllLines(path, s_Values.Select(pref => pref.Key + "\t" + (pref.Value is int ? "int" : "string") + "\t" + pref.Value));
         }
     }
 
