@@ -108,7 +108,7 @@ public class CharacterCreation : MonoBehaviour
         player12 = PlayerPrefs.GetInt(SharedPreferences.player12, 0);
 
         // Kept as a float but always saved back with an int cast, so the balance in PlayerPrefs
-        // stays a whole number.
+        // stays a whole number. Buy reads it again, as Score and AdsManager add to PlayerPrefs.
         existingCoins = PlayerPrefs.GetInt (SharedPreferences.existingCoins);
 
         models = new List<GameObject>();
@@ -459,6 +459,7 @@ public class CharacterCreation : MonoBehaviour
     /// </summary>
     public void Buy()
     {
+        existingCoins = PlayerPrefs.GetInt (SharedPreferences.existingCoins);
         if(existingCoins < 500)
         {
             buyCoins.SetActive(true);

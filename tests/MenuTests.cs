@@ -95,8 +95,10 @@ namespace Tests
         public void ACharacterIsBoughtConfirmedAndSaved()
         {
             Open();
-            PlayerPrefs.SetInt(SharedPreferences.existingCoins, 500);
+            PlayerPrefs.SetInt(SharedPreferences.existingCoins, 480);
             Host.Run(0.1f);
+            AdsManager ads = Get<AdsManager>("AdsManager");
+            Assert.True(ads.ShowUnityAds("FreeCoins"));
             Menu("Characters");
             Assert.False(Shown("MainMenu"));
             Assert.True(Shown("CharacterSelection"));
@@ -109,6 +111,10 @@ namespace Tests
             Assert.Equal("Idle_SexyDance", State(Host.Find("Character2")));
             Assert.True(Host.Find("BuyButton").activeSelf);
 
+            Click("Characters", "Buy");
+            Assert.True(Host.Find("BuyCoinsPrompt").activeSelf);
+            Assert.Equal(490, PlayerPrefs.GetInt(SharedPreferences.existingCoins));
+            Assert.True(ads.ShowUnityAds("FreeCoins"));
             Click("Characters", "Buy");
             Assert.Equal(1, PlayerPrefs.GetInt(SharedPreferences.player2));
             Assert.Equal(0, PlayerPrefs.GetInt(SharedPreferences.existingCoins));
