@@ -60,7 +60,6 @@ public class PlayerController : MonoBehaviour
         if (collision.gameObject.tag == "obstacles")
         {
             Debug.Log("obstacle");
-            player.GetComponent<PlayerMove>().enabled = false;
             player.GetComponent<Animation>().Play("idle");
         }
     }

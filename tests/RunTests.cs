@@ -65,6 +65,7 @@ namespace Tests
             Open();
             Host.Run(0.1f);
             StartRun();
+            Click("gamemanager", "DestroyCoins");
             GameObject runner = Player;
             Place(Spawner.Obstacles[3], 0.8f, runner.transform.position.z + 5);
             Host.Run(0.5f);
@@ -79,8 +80,10 @@ namespace Tests
             Assert.Equal(3.5f, runner.GetComponent<BoxCollider>().size.y);
             Assert.Equal("HorseHit", Get<SoundManager>("SoundManager").mainAudioSource.oneShots.Last().Key.name);
             Assert.False(Get<SoundManager>("SoundManager").secondaryAudioSource.isPlaying);
+            float z = runner.transform.position.z;
             Host.Run(2.5f);
             Assert.False(Shown("GameOverMenu"));
+            Assert.True(runner.transform.position.z > z + 10);
             NoErrors();
         }
 
