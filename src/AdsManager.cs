@@ -58,12 +58,6 @@ public class AdsManager : MonoBehaviour {
 		// Initialize Banner Ad
 		bannerAd = RequestBanner();
 
-		if(bannerAd != null) {
-			// Set event handlers for banner ad
-			bannerAd.OnAdLoaded += AdmobBannerAdLoaded;
-			bannerAd.OnAdFailedToLoad += AdmobBannerAdFailedToLoad;
-		}
-
 		// Initialize Interstitial Ad
 		interstitialAd = RequestInterstitial();
 
@@ -75,7 +69,7 @@ public class AdsManager : MonoBehaviour {
 	}
 
 	BannerView RequestBanner() {
-		// Both IDs must be set or no banner is created. The request itself uses bannerAndroidID.
+		// Both IDs must be set or no banner is created. The request uses the one for the build's platform.
 		if (string.IsNullOrEmpty (bannerAndroidID) || string.IsNullOrEmpty (bannerIOSID)) {
 			Debug.LogError ("AdManager: Banner Ads IDs are empty");
 			return null;
@@ -84,9 +78,16 @@ public class AdsManager : MonoBehaviour {
 
 			string bannerID = string.Empty;
 
+#if UNITY_IOS
+            bannerID = bannerIOSID;
+#else
             bannerID = bannerAndroidID;
+#endif
 
             BannerView myBanner =  new BannerView(bannerID,AdSize.Banner,AdPosition.Bottom);
+			// Set event handlers for banner ad, on every banner requested
+			myBanner.OnAdLoaded += AdmobBannerAdLoaded;
+			myBanner.OnAdFailedToLoad += AdmobBannerAdFailedToLoad;
 			AdRequest request = new AdRequest.Builder().Build();
 			myBanner.LoadAd(request);
 			// The banner loads hidden. ShowAdmobBanner reveals it only once isBannerAdLoaded is
@@ -106,7 +107,11 @@ public class AdsManager : MonoBehaviour {
 
 			string interstitialID = string.Empty;
 
+#if UNITY_IOS
+            interstitialID = interstitialIOSID;
+#else
             interstitialID = interstitialAndroidID;
+#endif
 
 			InterstitialAd myInterstitial = new InterstitialAd(interstitialID);
 			AdRequest request = new AdRequest.Builder().Build();
@@ -158,7 +163,7 @@ public class AdsManager : MonoBehaviour {
 		if (Advertisement.isInitialized) {
 			// Check if Unity Ad isn't showing another ad already and if it's ready to 
 			// show another ad
-			if (Advertisement.IsReady () && !Advertisement.isShowing) {
+			if (Advertisement.IsReady (unityAdsZoneId) && !Advertisement.isShowing) {
 				Debug.Log ("AdManager: Unity Ads ready and showing");
 
 				ShowOptions options = new ShowOptions();
@@ -232,6 +237,7 @@ public class AdsManager : MonoBehaviour {
 			} else {
 				Debug.Log ("AdManager: Admob banner ad not loaded");
 				isBannerAdLoaded = false;
+				bannerAd.Destroy ();
 				bannerAd = RequestBanner();
 			}
 		} else {
@@ -250,6 +256,8 @@ public class AdsManager : MonoBehaviour {
 
 	public bool DestroyAdmobBanner() {
 		if (bannerAd != null) {
+			bannerAd.Destroy ();
+			isBannerAdLoaded = false;
 			bannerAd = null;
 		}
 		return true;
@@ -266,6 +274,7 @@ public class AdsManager : MonoBehaviour {
 				return true;
 			} else {
 				Debug.Log ("AdManager: Admob interstitial ad not loaded");
+				interstitialAd.Destroy ();
 				interstitialAd = RequestInterstitial();
 			}
 		} else {

@@ -322,6 +322,14 @@ namespace Tests
             Assert.True(Logged("visible=True"));
             ads.HideAdmobBannaer();
             Assert.EndsWith("visible=False", Host.Log.Last());
+
+            // A banner asked for before it has loaded is destroyed and replaced; the new one shows once loaded.
+            ads.DestroyAdmobBanner();
+            Assert.False(ads.ShowAdmobBanner());
+            Assert.False(ads.ShowAdmobBanner());
+            Assert.Equal(2, Host.Log.Count(line => line.StartsWith("AdMob: banner") && line.EndsWith("destroyed")));
+            Host.Step();
+            Assert.True(ads.ShowAdmobBanner());
             NoErrors();
         }
     }

@@ -38,6 +38,12 @@ namespace UnityEngine.Advertisements
             return isInitialized && !isShowing;
         }
 
+        /// <summary>Every placement is ready once initialized.</summary>
+        public static bool IsReady(string placementId)
+        {
+            return IsReady();
+        }
+
         public static void Show(string zoneId)
         {
             Show(zoneId, null);

@@ -104,6 +104,15 @@ namespace GoogleMobileAds.Api
             visible = false;
             UnityEngine.Debug.Log("AdMob: banner " + adUnitId + " visible=" + visible);
         }
+
+        /// <summary>Releases the banner: hidden, and its load raises no more events.</summary>
+        public void Destroy()
+        {
+            visible = false;
+            OnAdLoaded = null;
+            OnAdFailedToLoad = null;
+            UnityEngine.Debug.Log("AdMob: banner " + adUnitId + " destroyed");
+        }
     }
 
     public class InterstitialAd
@@ -148,6 +157,14 @@ namespace GoogleMobileAds.Api
             }
             loaded = false;
             UnityEngine.Debug.Log("AdMob: interstitial " + adUnitId + " shown");
+        }
+
+        /// <summary>Releases the interstitial: its load raises no more events.</summary>
+        public void Destroy()
+        {
+            OnAdLoaded = null;
+            OnAdFailedToLoad = null;
+            UnityEngine.Debug.Log("AdMob: interstitial " + adUnitId + " destroyed");
         }
     }
 }
