@@ -186,7 +186,7 @@ public class PlayerMove : MonoBehaviour
             }
         }
 
-        else if (collision.gameObject.tag == "fence" || collision.gameObject.tag == "obstacles")
+        else if (!isGameOver && (collision.gameObject.tag == "fence" || collision.gameObject.tag == "obstacles"))
         {
             //handheld.vibrate only works for android and ios , it doesnt work on unity editor and windows and web
             if (vibrationCheck == 1)
@@ -217,15 +217,15 @@ public class PlayerMove : MonoBehaviour
                         Destroy(other.gameObject);
                         soundManager.GetComponent<SoundManager>().StopSecondayAudioBackgroundMusic();
                         soundManager.GetComponent<SoundManager>().PlayEffect(SoundManager.EffectSoundType.BIKE_HIT);
-                        bike.SetActive(false);
                         for(int i = 1; i < player.transform.childCount; i++)
                             {
                                 player.transform.GetChild(i).gameObject.SetActive(true);
                             }
+                        bike.SetActive(false);
                     }
             }
 		
-        else if(other.gameObject.tag == "CrossingCar" || other.gameObject.tag == "CrossingCarLeft")
+        else if(!isGameOver && (other.gameObject.tag == "CrossingCar" || other.gameObject.tag == "CrossingCarLeft"))
         {
             if (vibrationCheck == 1)
                 Handheld.Vibrate();

@@ -84,6 +84,16 @@ namespace Tests
             Host.Run(2.5f);
             Assert.False(Shown("GameOverMenu"));
             Assert.True(runner.transform.position.z > z + 10);
+
+            // A crossing car takes the horse too, and the next hit ends the run.
+            Place(Spawner.Obstacles[3], 0.8f, runner.transform.position.z + 5);
+            Host.Run(0.5f);
+            Assert.Equal("horse_rider", State(runner));
+            GameObject.FindGameObjectWithTag("CrossingCarLeft").transform.position = runner.transform.position + new Vector3(0, 0, 4);
+            Host.Run(0.5f);
+            Assert.False(runner.transform.GetChild(6).gameObject.activeSelf);
+            HitObstacle();
+            Assert.Equal("Death_01", State(runner));
             NoErrors();
         }
 
