@@ -36,13 +36,14 @@ public class preciseLaneSwitching : MonoBehaviour {
 	{
 		MoveLeftRight ();
 		if (isChangingLane) {
-			// The switch counts as finished once x is within 0.1 of the target. The player is then
-			// snapped exactly onto it, so small offsets do not add up over many switches.
+			player.transform.position += moveVector * Time.deltaTime;
+			// The switch counts as finished once x is within 0.1 of the target. The player's x is
+			// then snapped exactly onto it, so small offsets do not add up over many switches.
 			if (Mathf.Abs (transform.position.x - locationAfterChanginLane.x) < 0.1f) {
 				
 				isChangingLane = false;
 				moveVector.x = 0;
-				player.transform.position = locationAfterChanginLane;
+				player.transform.position = new Vector3 (locationAfterChanginLane.x, player.transform.position.y, player.transform.position.z);
 			}
 		}
 	}

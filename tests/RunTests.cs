@@ -136,13 +136,13 @@ namespace Tests
             Open();
             Host.Run(0.1f);
             Transform runner = Player.transform;
-            Host.Hold(KeyCode.LeftArrow);
-            for (int i = 0; i < 40 && runner.position.x > -1.05f; i++)
-                Host.Step();
-            Host.Release(KeyCode.LeftArrow);
-            Host.Step();
+            Host.Press(KeyCode.LeftArrow);
+            Host.Run(0.5f);
             Assert.Equal(-1.2f, runner.position.x, 3);
             Assert.True(Logged("Center --> Left"));
+            Host.Press(KeyCode.RightArrow);
+            Host.Run(0.5f);
+            Assert.Equal(0.8f, runner.position.x, 3);
 
             Host.Press(KeyCode.Space);
             Host.Run(0.2f);
