@@ -26,6 +26,7 @@ public class SpawnObstacles : MonoBehaviour
     private GameObject temp5;
 
     public bool allowSpawningObstacles;
+    private bool started;
 
     void Update()
     {
@@ -116,6 +117,7 @@ public class SpawnObstacles : MonoBehaviour
 
         StartCoroutine(generateKey());
         player = GameObject.FindGameObjectWithTag("Player");
+        started = true;
     }
     IEnumerator generateKey()
     {
@@ -187,6 +189,11 @@ public class SpawnObstacles : MonoBehaviour
 
         
         allowSpawningObstacles = false;
+        // On the first enable Start runs next and lays these coin rows itself.
+        if (!started)
+        {
+            return;
+        }
         //////ONE LANE LEFT////
         float selectCoinsLane = Random.Range(0, 3);
         float interval = 0f;
@@ -282,7 +289,7 @@ public class SpawnObstacles : MonoBehaviour
                     int selectObstacles1 = Random.Range(0, Obstacles.Length);
 
                     Temp = Instantiate(Obstacles[selectObstacles]);
-                    Temp1 = Instantiate(Obstacles[selectObstacles]);
+                    Temp1 = Instantiate(Obstacles[selectObstacles1]);
 
                     //obtaining a position of current obstacle
                     Vector3 objPos = Temp.transform.position;
@@ -295,16 +302,19 @@ public class SpawnObstacles : MonoBehaviour
                     if (selectObstaclesLane == 0f)
                     {
                         Temp.transform.position = new Vector3(-2.41f, objPos.y, objPos.z + playerPosition + spawnDistance);
+                        Destroy(Temp1);
                     }
                     //(11)
                     else if (selectObstaclesLane == 1f)
                     {
                         Temp.transform.position = new Vector3(0.8f, objPos.y, objPos.z + playerPosition + spawnDistance);
+                        Destroy(Temp1);
                     }
                     //(21)
                     else if (selectObstaclesLane == 2f)
                     {
                         Temp.transform.position = new Vector3(3.81f, objPos.y, objPos.z + playerPosition + spawnDistance);
+                        Destroy(Temp1);
                     }
                     //when both lanes are selected+option 01+11
                     else if (selectObstaclesLane == 3f)
@@ -336,7 +346,7 @@ public class SpawnObstacles : MonoBehaviour
 
 
                     Temp = Instantiate(Obstacles[selectObstacles]);
-                    Temp1 = Instantiate(Obstacles[selectObstacles]);
+                    Temp1 = Instantiate(Obstacles[selectObstacles1]);
                     //obtaining a position of current obstacle
                     Vector3 objPos = Temp.transform.position;
                     Vector3 objPos1 = Temp1.transform.position;
@@ -347,18 +357,21 @@ public class SpawnObstacles : MonoBehaviour
                     if (selectObstaclesLane == 0)
                     {
                         Temp.transform.position = new Vector3(-2.41f, objPos.y, objPos.z + playerPosition + spawnDistance);
+                        Destroy(Temp1);
                     }
 
                     //(11)
                     else if (selectObstaclesLane == 1)
                     {
                         Temp.transform.position = new Vector3(0.8f, objPos.y, objPos.z + playerPosition + spawnDistance);
+                        Destroy(Temp1);
                     }
 
                     //(21)
                     else if (selectObstaclesLane == 2)
                     {
                         Temp.transform.position = new Vector3(3.81f, objPos.y, objPos.z + playerPosition + spawnDistance);
+                        Destroy(Temp1);
                     }
 
                     ///01 and 11

@@ -173,7 +173,7 @@ namespace Tests
 
             StartRun(waves: true);
             Assert.Equal(5, GameObject.FindGameObjectsWithTag("patch").Length);
-            Assert.Equal(30, GameObject.FindGameObjectsWithTag("coins").Count(c => c.transform.position.z <= 50));
+            Assert.Equal(15, GameObject.FindGameObjectsWithTag("coins").Count(c => c.transform.position.z <= 50));
             Click("gamemanager", "DestroyCoins");
             Host.Run(2.3f);
             Assert.Equal(0, Ahead(40));
@@ -186,6 +186,15 @@ namespace Tests
             int before = Ahead(-1000);
             Host.Run(6f);
             Assert.True(Ahead(-1000) <= before);
+
+            // Wave after wave, every obstacle made is placed ahead, and a pair may mix two kinds.
+            Spawner.enabled = true;
+            Spawner.allowSpawningObstacles = true;
+            Spawner.spawnInterval = 0.05f;
+            Host.Run(1f);
+            GameObject[] made = new[] { "obstacles", "Container", "Pillar", "Bike" }.SelectMany(GameObject.FindGameObjectsWithTag).ToArray();
+            Assert.DoesNotContain(made, o => o.transform.position.z < 40);
+            Assert.Contains(made.GroupBy(o => o.transform.position.z), wave => wave.Select(o => o.tag).Distinct().Count() == 2);
             NoErrors();
         }
 
