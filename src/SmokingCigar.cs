@@ -5,15 +5,19 @@ public class SmokingCigar : MonoBehaviour {
 
 	public bool characterScaredAndJump = false;
 	public GameObject smokeObject;
+	private bool started;
 	// Use this for initialization
 	void Start () {
 		StartCoroutine(StartSmokingAnimation());
+		started = true;
 	}
 
 
 	void OnEnable()
 	{
-		StartCoroutine(StartSmokingAnimation());
+		// On the first enable Start runs next and begins the loop itself.
+		if (started)
+			StartCoroutine(StartSmokingAnimation());
 	}
 	// Update is called once per frame
 	void Update () {

@@ -10,7 +10,7 @@ public class sexyDance : MonoBehaviour {
 		kid = GameObject.FindGameObjectWithTag ("Kid");
 		// Play finds states by name, so these strings must match the Animator's state names
 		// exactly as written.
-		kid.GetComponent<Animator> ().Play ("Idle_SittingOnGtround");
+		kid.GetComponent<Animator> ().Play ("Idle_SittingOnGround");
 
 		wranglerBrown = GameObject.FindGameObjectWithTag ("WranglerBrown");
 		wranglerBrown.GetComponent<Animator> ().Play ("Idle_SittingOnGround");

@@ -67,7 +67,7 @@ namespace Tests
             float eggY = egg.transform.position.y;
             Assert.Equal("Run 0", State(Host.Find("PoliceCar")));
             Assert.Equal("Walk", State(Host.Find("FarmerAndWheel")));
-            Assert.Equal("Idle_SittingOnGtround", State(Host.Find("Kid")));
+            Assert.Equal("Idle_SittingOnGround", State(Host.Find("Kid")));
             Assert.Equal("Idle_SittingOnGround", State(Host.Find("WranglerBrown")));
             bool smoked = false;
             for (int i = 0; i < 160; i++)
@@ -88,6 +88,23 @@ namespace Tests
             Assert.InRange(Host.Find("FarmerAndWheel").transform.position.z, 8f, 8.2f);
             Host.Run(15f);
             Assert.Equal("Idle_HandOnHips", State(Host.Find("Spectator")));
+
+            // One smoking loop: between two puffs the smoke stays hidden 2.9 s or more (Smoking2,
+            // then Smoking1 up to 1 s before its end).
+            int hidden = 0, puffs = 0;
+            for (int frame = 0; frame < 900; frame++)
+            {
+                Host.Step();
+                if (!Host.Find("Smoke").activeSelf)
+                    hidden++;
+                else if (hidden > 0)
+                {
+                    puffs++;
+                    Assert.True(hidden >= 170 || puffs == 1);
+                    hidden = 0;
+                }
+            }
+            Assert.True(puffs > 2);
             NoErrors();
         }
 
