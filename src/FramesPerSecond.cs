@@ -26,6 +26,6 @@ public class FramesPerSecond : MonoBehaviour
         // This is the rate for a single frame with no smoothing. A frame time of 16.7 ms reads as
         // about 60.
         float fps = 1.0f / Time.deltaTime;
-        GUI.Label(fpsRect, "FPS:" + fps);
+        GUI.Label(fpsRect, "FPS:" + fps, style);
     }
 }

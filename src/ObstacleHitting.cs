@@ -8,9 +8,9 @@ public class ObstacleHitting : MonoBehaviour {
     }
 
     /// <summary>
-    /// Runs for any collider leaving the trigger; the lookup needs the exact tag "player".
+    /// Runs for any collider leaving the trigger; the lookup needs the exact tag "Player".
     /// </summary>
     private void OnTriggerExit(Collider other) {
-        player = GameObject.FindGameObjectWithTag("player");
+        player = GameObject.FindGameObjectWithTag("Player");
     }
 }

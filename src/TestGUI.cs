@@ -11,6 +11,7 @@ public class TestGUI : MonoBehaviour
 			// matches the 5 seconds on the button.
 			AndroidJavaObject notif = new AndroidJavaObject("com.zeljkosassets.notifications.Notifier");
 			notif.CallStatic("sendNotification", new object[]{"Test Name", "Test Title", "Test Label", 5 });
+			notif.Dispose();
 		}
 
     } 

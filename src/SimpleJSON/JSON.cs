@@ -303,7 +303,7 @@ namespace SimpleJSON
             {
                 if (ret.Length > 3) ret += ", ";
                 ret += "\n" + s;
-                ret += string.Format("\"{0}\": {1}", n.Key, n.Value.ToJSON(prefix + 1));
+                ret += string.Format("\"{0}\": {1}", Escape(n.Key), n.Value.ToJSON(prefix + 1));
             }
             ret += "\n" + s + "}";
             return ret;

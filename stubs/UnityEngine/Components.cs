@@ -184,6 +184,10 @@ namespace UnityEngine
         {
             Debug.Log("Android: " + m_ClassName + "." + methodName + "(" + string.Join(", ", args) + ")");
         }
+
+        public void Dispose()
+        {
+        }
     }
 }
 

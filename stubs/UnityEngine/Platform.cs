@@ -160,6 +160,11 @@ namespace UnityEngine
             lastLabel = text;
         }
 
+        public static void Label(Rect position, string text, GUIStyle style)
+        {
+            lastLabel = text;
+        }
+
         internal static void Reset()
         {
             pressed = null;
