@@ -622,7 +622,7 @@ public class CharacterCreation : MonoBehaviour
             player.SetActive(false);
             player.tag = "Untagged";
 
-            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity) as GameObject;
+            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity);
             player.tag = "Player";
         }
         else if(selectionIndex == 1 && player2 == 1)
@@ -643,7 +643,7 @@ public class CharacterCreation : MonoBehaviour
             player.SetActive(false);
             player.tag = "Untagged";
 
-            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity) as GameObject;
+            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity);
             player.tag = "Player";
         }
         else if(selectionIndex == 2 && player3 == 1)
@@ -664,7 +664,7 @@ public class CharacterCreation : MonoBehaviour
             player.SetActive(false);
             player.tag = "Untagged";
 
-            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity) as GameObject;
+            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity);
             player.tag = "Player";
         }
         else if(selectionIndex == 3 && player4 == 1)
@@ -685,7 +685,7 @@ public class CharacterCreation : MonoBehaviour
             player.SetActive(false);
             player.tag = "Untagged";
 
-            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity) as GameObject;
+            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity);
             player.tag = "Player";
         }
         else if(selectionIndex == 4 && player5 == 1)
@@ -706,7 +706,7 @@ public class CharacterCreation : MonoBehaviour
             player.SetActive(false);
             player.tag = "Untagged";
 
-            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity) as GameObject;
+            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity);
             player.tag = "Player";
         }
         else if(selectionIndex == 5 && player6 == 1)
@@ -727,7 +727,7 @@ public class CharacterCreation : MonoBehaviour
             player.SetActive(false);
             player.tag = "Untagged";
 
-            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity) as GameObject;
+            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity);
             player.tag = "Player";
         }
         else if(selectionIndex == 6 && player7 == 1)
@@ -748,7 +748,7 @@ public class CharacterCreation : MonoBehaviour
             player.SetActive(false);
             player.tag = "Untagged";
 
-            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity) as GameObject;
+            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity);
             player.tag = "Player";
         }
         else if(selectionIndex == 7 && player8 == 1)
@@ -769,7 +769,7 @@ public class CharacterCreation : MonoBehaviour
             player.SetActive(false);
             player.tag = "Untagged";
 
-            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity) as GameObject;
+            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity);
             player.tag = "Player";
         }
         else if(selectionIndex == 8 && player9 == 1)
@@ -790,7 +790,7 @@ public class CharacterCreation : MonoBehaviour
             player.SetActive(false);
             player.tag = "Untagged";
 
-            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity) as GameObject;
+            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity);
             player.tag = "Player";
         }
         else if(selectionIndex == 9 && player10 == 1)
@@ -811,7 +811,7 @@ public class CharacterCreation : MonoBehaviour
             player.SetActive(false);
             player.tag = "Untagged";
 
-            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity) as GameObject;
+            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity);
             player.tag = "Player";
         }
         else if(selectionIndex == 10 && player11 == 1)
@@ -832,7 +832,7 @@ public class CharacterCreation : MonoBehaviour
             player.SetActive(false);
             player.tag = "Untagged";
 
-            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity) as GameObject;
+            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity);
             player.tag = "Player";
         }
         else if(selectionIndex == 11 && player12 == 1)
@@ -853,7 +853,7 @@ public class CharacterCreation : MonoBehaviour
             player.SetActive(false);
             player.tag = "Untagged";
 
-            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity) as GameObject;
+            player = Instantiate(players[selectionIndex], characterStartPosition.transform.position, Quaternion.identity);
             player.tag = "Player";
         }
 

@@ -123,7 +123,7 @@ public class PauseMenu : MonoBehaviour {
         // index 6 is treated as the mount and removed.
         if (player.transform.childCount > 6)
         {
-            Destroy((player.transform.GetChild(6).gameObject));
+            Destroy(player.transform.GetChild(6).gameObject);
         }
         Camera.main.GetComponent<smooth_follow>().enabled = false;
         gameManager.GetComponent<SpawnObstacles>().enabled = false;
@@ -175,7 +175,7 @@ public class PauseMenu : MonoBehaviour {
         score.notGameOver();
         if (player.transform.childCount > 6)
         {
-            Destroy((player.transform.GetChild(6).gameObject));
+            Destroy(player.transform.GetChild(6).gameObject);
         }
         player.GetComponent<Animator>().enabled = true;
         // PlayerMove starts 0.5 s later, so the runner does not move while the Idle pose and

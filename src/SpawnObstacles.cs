@@ -161,7 +161,7 @@ public class SpawnObstacles : MonoBehaviour
 
     public void GenerateNewKey(Vector3 position)
     {
-        GameObject newKey = Instantiate(key, new Vector3(position.x, position.y, position.z), Quaternion.identity) as GameObject;
+        GameObject newKey = Instantiate(key, position, Quaternion.identity);
 
         float SpawnLane = Random.Range(0, 3);
         if (SpawnLane == 0)
